@@ -60,11 +60,11 @@ public class ManagerMenuCanvas : MonoBehaviour
             // one stop toward 1.
             if (up.x - down.x > 0)
             {
-                if (currentScrollRect < 0.52f)
+                if (currentScrollRect <= 0.52f)
                 {
                     targetScroll = 0;
                 }
-                else if (currentScrollRect >= 0.52f)
+                else if (currentScrollRect > 0.52f)
                 {
                     targetScroll = 0.52f;
                 }

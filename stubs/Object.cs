@@ -12,16 +12,18 @@ namespace UnityEngine
 	{
 		public string name;
 		internal bool destroyed;
+		// A component goes with its object.
+		internal bool gone => destroyed || this is Component c && c.gameObject.destroyed;
 
 		// A destroyed object compares equal to null, as in Unity.
 		public static bool operator ==(Object a, Object b)
 		{
-			bool aNull = a is null || a.destroyed, bNull = b is null || b.destroyed;
+			bool aNull = a is null || a.gone, bNull = b is null || b.gone;
 			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => o != null;
-		public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
+		public override bool Equals(object other) => other is Object o ? this == o : other == null && gone;
 		public override int GetHashCode() => base.GetHashCode();
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
