@@ -196,7 +196,7 @@ public static class Scenes
 		{
 			Obj("Part" + c, pauseBoard, c < 6);
 		}
-		manager.hightScorePausePanel = Add<Text>("HighScore", pauseBoard);
+		manager.hightScorePausePanel = Add<Text>("HighScore", manager.PausePanel.transform);
 		manager.EndGamePanel = Obj("EndGamePanel", ui, false);
 		Transform endGame = manager.EndGamePanel.transform;
 		manager.Start1 = Obj("Star1", endGame, false);
