@@ -42,7 +42,7 @@ public class BulletUI : MonoBehaviour
         {
             float step = speed*Time.deltaTime;
             trasBullet.position = Vector3.MoveTowards(trasBullet.position, target.position, step);
-            if(trasBullet == target)
+            if(trasBullet.position == target.position)
             {
                 check = false;
             }

@@ -22,14 +22,13 @@ public class FPS : MonoBehaviour
     void Update()
     {
         timeleft -= Time.deltaTime;
+        // Smooths the frame time with a 10% low-pass filter every frame; the rate is shown every
+        // updateInterval seconds.
+        deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
 
         if (timeleft <= 0)
         {
 
-            // Smooths the frame time with a 10% low-pass filter, sampled only every updateInterval
-            // seconds; from 0 it reaches a steady 60 FPS only after many samples, so early
-            // readings show much higher values.
-            deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
             float fps = 1.0f / deltaTime;
             fps = Mathf.Round(fps);
 

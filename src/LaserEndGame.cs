@@ -35,9 +35,9 @@ public class LaserEndGame : MonoBehaviour {
                 break;
             } 
         }
-        // ischeck is cleared only when nothing at all is hit; hits with other tags keep the last
-        // state and an index from an earlier frame, which may be out of range for the new array.
-        if (hit.Length == 0)
+        // ischeck is cleared when no hit of this frame is tagged "colider"; indexLazes is then
+        // left from an earlier frame and may be out of range for the new array.
+        if (indexLazes >= hit.Length || hit[indexLazes].collider.tag != "colider")
         {
             if (ischeck == true)
             {

@@ -91,7 +91,8 @@ public class ManagerMenuCanvas : MonoBehaviour
                 isMovePoint1 = false;
             }
             isUp = true;
-            isscroll = true;
+            // Already on the chosen stop, there is nothing to snap.
+            isscroll = currentScrollRect != targetScroll;
         }
         if (Input.GetMouseButtonDown(0))
         {

@@ -53,6 +53,7 @@ public class SnapScrolling : MonoBehaviour
     public Transform pointBegine;
     public Transform pointEnd;
     bool istype;
+    bool isDragged;
     float d;
 
 
@@ -96,15 +97,17 @@ public class SnapScrolling : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
+            isDragged = false;
             pointBegine.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0.0f);
         }
         if (Input.GetMouseButtonUp(0))
         {
             pointEnd.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0.0f);
             d = Vector3.Distance(pointBegine.transform.position, pointEnd.position);
-            // Only a swipe between 1 and 8 world units counts as a page flick. Longer drags are
-            // left to ScrollRect and nearest-pan snapping.
-            if (d < 8.0f && d > 1f)
+            // Only a swipe between 1 and 8 world units on this scroll view (a drag of it began
+            // since the press) counts as a page flick. Longer drags are left to ScrollRect and
+            // nearest-pan snapping.
+            if (d < 8.0f && d > 1f && isDragged)
             {
 
                 // A content tagged "scrollmenu" has three pages (0 to 2). Any other content is
@@ -211,7 +214,7 @@ public class SnapScrolling : MonoBehaviour
             {
                 // Inertia is switched off at either end of the pan range so the content does not
                 // coast past the first or last pan.
-                if ((contentRect.anchoredPosition.x >= pansPos[0].x && !isScrolling) || (contentRect.anchoredPosition.x <= pansPos[pansPos.Length - 1].x && !isScrolling))
+                if ((contentRect.anchoredPosition.x >= pansPos[0].x && !isScrolling) || (contentRect.anchoredPosition.x <= pansPos[instPansList.Count - 1].x && !isScrolling))
                 {
                     scrollRect.inertia = false;
                 }
@@ -272,7 +275,7 @@ public class SnapScrolling : MonoBehaviour
             }
             else
             {
-                if ((contentRect.anchoredPosition.x >= pansPos[0].x && !isScrolling) || (contentRect.anchoredPosition.x <= pansPos[pansPos.Length - 1].x && !isScrolling))
+                if ((contentRect.anchoredPosition.x >= pansPos[0].x && !isScrolling) || (contentRect.anchoredPosition.x <= pansPos[instPansList.Count - 1].x && !isScrolling))
                 {
                     scrollRect.inertia = false;
                 }
@@ -331,7 +334,7 @@ public class SnapScrolling : MonoBehaviour
         }
         else
         {
-            if ((contentRect.anchoredPosition.x >= pansPos[0].x && !isScrolling) || (contentRect.anchoredPosition.x <= pansPos[pansPos.Length - 1].x && !isScrolling))
+            if ((contentRect.anchoredPosition.x >= pansPos[0].x && !isScrolling) || (contentRect.anchoredPosition.x <= pansPos[instPansList.Count - 1].x && !isScrolling))
             {
                 scrollRect.inertia = false;
             }
@@ -414,13 +417,15 @@ public class SnapScrolling : MonoBehaviour
     #region Scrolling
     /// <summary>
     /// Meant to be wired to drag begin (true) and drag end (false). Starting a drag cancels a
-    /// pending flick and restores inertia for free scrolling.
+    /// pending flick, lets the release count as a flick of this view and restores inertia for
+    /// free scrolling.
     /// </summary>
     public void Scrolling(bool scroll)
     {
         isScrolling = scroll;
         if (scroll)
         {
+            isDragged = true;
             istype = false;
             scrollRect.inertia = true;
             

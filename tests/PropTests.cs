@@ -207,14 +207,18 @@ public class PropTests
 		laser.endLazes = Point(20, 0);
 		laser.pointLasers = Point(pointLasers, 0);
 		Point(2, 0.2f).gameObject.AddComponent<CircleCollider2D>();
+		GameObject obstacle = Point(5, 0).gameObject;
 		if (wall)
 		{
-			GameObject obstacle = Point(5, 0).gameObject;
 			obstacle.tag = "colider";
 			obstacle.AddComponent<CircleCollider2D>();
 		}
 		Play.Frames(0.1f);
 		Assert.Equal(length, line.GetPosition(1).x, 3);
+		// With the wall gone, a later frame hits only the plain collider: the beam is 20 long again.
+		obstacle.SetActive(false);
+		Play.Frames(0.1f);
+		Assert.Equal(20, line.GetPosition(1).x, 3);
 	}
 
 	[Fact]

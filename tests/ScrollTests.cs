@@ -11,6 +11,15 @@ public class ScrollTests
 		Play.Press(new Vector3(toX, 0, 0), false);
 	}
 
+	// A swipe on the snap scroll's own view: its ScrollRect's drag begins and ends around the release.
+	static void Flick(float fromX, float toX)
+	{
+		Play.Press(new Vector3(fromX, 0, 0), true);
+		Scenes.snapScrolling.Scrolling(true);
+		Play.Press(new Vector3(toX, 0, 0), false);
+		Scenes.snapScrolling.Scrolling(false);
+	}
+
 	[Fact]
 	public void ASwipeStepsTheMenuToTheNextStop()
 	{
@@ -29,6 +38,7 @@ public class ScrollTests
 	[InlineData(0.52f, 1, 0f)]
 	[InlineData(1f, 1, 0.52f)]
 	[InlineData(0.52f, -1, 1f)]
+	[InlineData(1f, -1, 1f)]
 	public void TheSwipeDirectionPicksTheStop(float from, float direction, float stop)
 	{
 		Play.Scene("Menu");
@@ -48,9 +58,12 @@ public class ScrollTests
 		Assert.Equal(1800, snap.sumPanPrefab.GetChild(2).localPosition.x);
 		Swipe(2, -1);
 		Play.Frames(2);
+		Assert.Equal(0, content.anchoredPosition.x, 0);
+		Flick(2, -1);
+		Play.Frames(2);
 		Assert.Equal(-900, content.anchoredPosition.x, 0);
 		Assert.True(snap.IgHandle[1].activeSelf && !snap.IgHandle[0].activeSelf);
-		Swipe(-1, 2);
+		Flick(-1, 2);
 		Play.Frames(2);
 		Assert.Equal(0, content.anchoredPosition.x, 0);
 		snap.Scrolling(true);
@@ -69,7 +82,7 @@ public class ScrollTests
 	public void OnlyAFlickOfOneToEightUnitsTurnsThePage(float length)
 	{
 		Play.Scene("Menu");
-		Swipe(4, 4 - length);
+		Flick(4, 4 - length);
 		Play.Frames(2);
 		Assert.Equal(0, Scenes.snapScrolling.GetComponent<RectTransform>().anchoredPosition.x, 0);
 		Assert.True(Scenes.snapScrolling.IgHandle[0].activeSelf);
